@@ -426,6 +426,13 @@ namespace VelsaVo
             return AdjacentDepthLocation(locationInfo);
         }
 
+        public Dt_LocationInfo AdjacentDepthLocation(Dt_LocationInfo locationInfo)
+        {
+            if (locationInfo == null)
+                return null;
+            return Repository.QueryFirst(x => x.RoadwayNo == locationInfo.RoadwayNo && x.Column == locationInfo.Column && x.Layer == locationInfo.Layer && x.Depth != locationInfo.Depth && (x.Row == locationInfo.Row + 1 || x.Row == locationInfo.Row - 1));
+        }
+
         public void UpdateLocationLock(Dt_LocationInfo locations, int TaskNum,int changType,bool black)
         {
             try
@@ -518,7 +525,7 @@ namespace VelsaVo
                 }
                 else if (locationInfo.Row == 4 || locationInfo.Row == 8)
                 {
-                    var Location = Repository.QueryFirst(x => x.Row == locationInfo.Row + 1 && x.Layer == locationInfo.Layer && x.Column == locationInfo.Column && x.RoadwayNo == locationInfo.RoadwayNo);
+                    var Location = Repository.QueryFirst(x => x.Row == locationInfo.Row - 1 && x.Layer == locationInfo.Layer && x.Column == locationInfo.Column && x.RoadwayNo == locationInfo.RoadwayNo);
                     if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.AssignLocationIn).ObjToInt())
                     {
                         return (Location, ((int)LocationStatusEnum.AssignLocationIn).ObjToInt());

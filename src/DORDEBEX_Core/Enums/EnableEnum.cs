@@ -1,0 +1,8 @@
+namespace DORDEBEX_Core.Enums
+{
+    public enum EnableEnum
+    {
+        Disable = 0,
+        Enable = 1
+    }
+}

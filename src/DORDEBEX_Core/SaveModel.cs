@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DORDEBEX_Core
+{
+    public class SaveModel
+    {
+        public Dictionary<string, object> MainData { get; set; }
+    }
+}

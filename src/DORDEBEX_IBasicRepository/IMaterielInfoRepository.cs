@@ -1,0 +1,9 @@
+using DORDEBEX_Core.BaseRepository;
+using DORDEBEX_Model.Models;
+
+namespace DORDEBEX_IBasicRepository
+{
+    public interface IMaterielInfoRepository : IRepository<Dt_MaterielInfo>
+    {
+    }
+}

@@ -53,6 +53,8 @@ namespace JalnoLin_WCS.Tests
             var second = BasicService.LocationInfoService.GetLocation("1", Storage);
             Assert.Equal("R01-001-001-001-02", first.LocationCode);
             Assert.Equal("R01-004-001-001-02", second.LocationCode);
+            Assert.Equal("R01-002-001-001-01", BasicService.LocationInfoService.GetLocation2("1", Storage, 0, 2).LocationCode);
+            Assert.Equal("R01-003-001-001-01", BasicService.LocationInfoService.GetLocation("1", Storage).LocationCode);
 
             Assert.Equal(2, BasicService.LocationInfoService.GetLocation2("1", Storage, 1, 3).Column);
             Assert.Null(BasicService.LocationInfoService.GetLocation2("1", Storage, 2, 3));

@@ -101,7 +101,7 @@ namespace VelsaVo
                     if (emptyLocations[i].Depth == 1)
                     {
                         var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                        if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt())
+                        if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
                         {
                             locationCaches.Add(new LocationCache
                             {
@@ -167,7 +167,7 @@ namespace VelsaVo
                 if (emptyLocations[i].Depth == 1)
                 {
                     var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                    if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt())
+                    if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
                     {
                         locationCaches.Add(new LocationCache
                         {

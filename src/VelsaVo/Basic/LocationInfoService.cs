@@ -47,7 +47,7 @@ namespace VelsaVo
             var list = Repository.QueryData(x => keys.Contains(x.Id));
             list.ForEach(x =>
             {
-                x.EnableStatus = ((EnableStatusEnum)(EnableStatusEnum.Enable)).ObjToInt();
+                x.EnableStatus = EnableStatusEnum.Enable.ObjToInt();
             });
             Repository.UpdateData(list);
             return WebResponseContent.Instance.OK();
@@ -58,7 +58,7 @@ namespace VelsaVo
             var list = Repository.QueryData(x => keys.Contains(x.Id));
             list.ForEach(x =>
             {
-                x.EnableStatus = ((EnableStatusEnum)(EnableStatusEnum.Disable)).ObjToInt();
+                x.EnableStatus = EnableStatusEnum.Disable.ObjToInt();
             });
             Repository.UpdateData(list);
             return WebResponseContent.Instance.OK();
@@ -91,7 +91,7 @@ namespace VelsaVo
                          x.LocationType == Locationtype);
 
                 var emptyLocations = RoadWayLocationInfo.Where(x =>
-                        x.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(x.LocationCode))
+                        x.LocationStatus == LocationStatusEnum.Free.ObjToInt() && !lockLocations.Contains(x.LocationCode))
                         .OrderBy(x => x.Layer).ThenBy(x => x.Column)
                         .ThenByDescending(x => x.Depth).ThenBy(x => x.Row).ToList();
 
@@ -101,7 +101,7 @@ namespace VelsaVo
                     if (emptyLocations[i].Depth == 1)
                     {
                         var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                        if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
+                        if (locationInfo != null && locationInfo.LocationStatus == LocationStatusEnum.Free.ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
                         {
                             locationCaches.Add(new LocationCache
                             {
@@ -123,7 +123,7 @@ namespace VelsaVo
                     else
                     {
                         var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                        if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt())
+                        if (locationInfo != null && locationInfo.LocationStatus == LocationStatusEnum.Free.ObjToInt())
                         {
                             locationCaches.Add(new LocationCache
                             {
@@ -157,7 +157,7 @@ namespace VelsaVo
                      x.Column > Startingcolumn && x.Column<Terminationcolumn);
 
             var emptyLocations = RoadWayLocationInfo.Where(x =>
-                    x.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(x.LocationCode))
+                    x.LocationStatus == LocationStatusEnum.Free.ObjToInt() && !lockLocations.Contains(x.LocationCode))
                     .OrderBy(x => x.Layer).ThenBy(x => x.Column)
                     .ThenByDescending(x => x.Depth).ThenBy(x => x.Row).ToList();
 
@@ -167,7 +167,7 @@ namespace VelsaVo
                 if (emptyLocations[i].Depth == 1)
                 {
                     var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                    if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
+                    if (locationInfo != null && locationInfo.LocationStatus == LocationStatusEnum.Free.ObjToInt() && !lockLocations.Contains(locationInfo.LocationCode))
                     {
                         locationCaches.Add(new LocationCache
                         {
@@ -189,7 +189,7 @@ namespace VelsaVo
                 else
                 {
                     var locationInfo = RoadWayLocationInfo.FirstOrDefault(x => Math.Abs(x.Row - emptyLocations[i].Row) == 1 && x.Layer == emptyLocations[i].Layer && x.Column == emptyLocations[i].Column);
-                    if (locationInfo != null && locationInfo.LocationStatus == ((LocationStatusEnum)LocationStatusEnum.Free).ObjToInt())
+                    if (locationInfo != null && locationInfo.LocationStatus == LocationStatusEnum.Free.ObjToInt())
                     {
                         locationCaches.Add(new LocationCache
                         {
@@ -363,7 +363,7 @@ namespace VelsaVo
         /// <returns></returns>
         private Dt_LocationInfo EmptyAssignLocation(string roadway)
         {
-            List<LocationGroupDTO> locationGroups = BaseDal.GetLocationGroups(roadway, (LocationStatusEnum)LocationStatusEnum.Free, (LocationStatusEnum)LocationStatusEnum.ToFreeze);
+            List<LocationGroupDTO> locationGroups = BaseDal.GetLocationGroups(roadway, LocationStatusEnum.Free, LocationStatusEnum.ToFreeze);
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusA == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusA == EnableStatusEnum.Enable.ObjToInt());
@@ -371,7 +371,7 @@ namespace VelsaVo
                 return Repository.QueryFirst(x => x.Id == loactionId);
             }
 
-            locationGroups = BaseDal.GetLocationGroups(roadway, (LocationStatusEnum)LocationStatusEnum.Free, (LocationStatusEnum)LocationStatusEnum.Free);
+            locationGroups = BaseDal.GetLocationGroups(roadway, LocationStatusEnum.Free, LocationStatusEnum.Free);
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusB == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusB == EnableStatusEnum.Enable.ObjToInt());
@@ -440,10 +440,10 @@ namespace VelsaVo
                 if (black == true)
                 {
                     var isrow = isDepth(locations);
-                    if (isrow.locationInfo != null && (isrow.lock1 == ((int)LocationStatusEnum.Free).ObjToInt() || isrow.lock1 == ((int)LocationStatusEnum.Locked).ObjToInt()))
+                    if (isrow.locationInfo != null && (isrow.lock1 == LocationStatusEnum.Free.ObjToInt() || isrow.lock1 == LocationStatusEnum.Locked.ObjToInt()))
                     {
                         int LocationStatus = isrow.locationInfo.LocationStatus;
-                        isrow.locationInfo.LocationStatus = ((int)LocationStatusEnum.Locked).ObjToInt();
+                        isrow.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
                         Repository.UpdateData(isrow.locationInfo);
                         _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
                        
@@ -452,10 +452,10 @@ namespace VelsaVo
                 else
                 {
                     var isrow = isDepth(locations);
-                    if (isrow.locationInfo != null && isrow.lock1 == ((int)LocationStatusEnum.Free).ObjToInt())
+                    if (isrow.locationInfo != null && isrow.lock1 == LocationStatusEnum.Free.ObjToInt())
                     {
                         int LocationStatus = isrow.locationInfo.LocationStatus;
-                        isrow.locationInfo.LocationStatus = ((int)LocationStatusEnum.Locked).ObjToInt();
+                        isrow.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
                         Repository.UpdateData(isrow.locationInfo);
                         _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
                         
@@ -480,7 +480,7 @@ namespace VelsaVo
                 if (isrow.locationInfo != null)
                 {
                     int LocationStatus = isrow.locationInfo.LocationStatus;
-                    isrow.locationInfo.LocationStatus = ((int)LocationStatusEnum.Free).ObjToInt();
+                    isrow.locationInfo.LocationStatus = LocationStatusEnum.Free.ObjToInt();
                     Repository.UpdateData(isrow.locationInfo);
                     _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
                  
@@ -502,83 +502,83 @@ namespace VelsaVo
                 if (locationInfo.Row == 1 || locationInfo.Row == 5)
                 {
                     var Location = Repository.QueryFirst(x => x.Row == locationInfo.Row + 1 && x.Layer == locationInfo.Layer && x.Column == locationInfo.Column && x.RoadwayNo == locationInfo.RoadwayNo);
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.AssignLocationIn).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.AssignLocationIn.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.AssignLocationIn).ObjToInt());
+                        return (Location, LocationStatusEnum.AssignLocationIn.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Free).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Free.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Free).ObjToInt());
+                        return (Location, LocationStatusEnum.Free.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Locked).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Locked.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Locked).ObjToInt());
+                        return (Location, LocationStatusEnum.Locked.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Freeze).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Freeze.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Freeze).ObjToInt());
+                        return (Location, LocationStatusEnum.Freeze.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.ToFreeze).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.ToFreeze.ObjToInt())
                     {  
-                        return (Location, ((int)LocationStatusEnum.ToFreeze).ObjToInt());
+                        return (Location, LocationStatusEnum.ToFreeze.ObjToInt());
                     }
                 }
                 else if (locationInfo.Row == 4 || locationInfo.Row == 8)
                 {
                     var Location = Repository.QueryFirst(x => x.Row == locationInfo.Row - 1 && x.Layer == locationInfo.Layer && x.Column == locationInfo.Column && x.RoadwayNo == locationInfo.RoadwayNo);
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.AssignLocationIn).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.AssignLocationIn.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.AssignLocationIn).ObjToInt());
+                        return (Location, LocationStatusEnum.AssignLocationIn.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Free).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Free.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Free).ObjToInt());
+                        return (Location, LocationStatusEnum.Free.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Locked).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Locked.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Locked).ObjToInt());
+                        return (Location, LocationStatusEnum.Locked.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.Freeze).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.Freeze.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.Freeze).ObjToInt());
+                        return (Location, LocationStatusEnum.Freeze.ObjToInt());
                     }
-                    if (Location != null && Location.LocationStatus == ((int)LocationStatusEnum.ToFreeze).ObjToInt())
+                    if (Location != null && Location.LocationStatus == LocationStatusEnum.ToFreeze.ObjToInt())
                     {
-                        return (Location, ((int)LocationStatusEnum.ToFreeze).ObjToInt());
+                        return (Location, LocationStatusEnum.ToFreeze.ObjToInt());
                     }
 
                 }
             }
-            return (null, ((int)LocationStatusEnum.Free).ObjToInt());
+            return (null, LocationStatusEnum.Free.ObjToInt());
         }
 
         public void RelocationLock( Dt_LocationInfo locationInfo, Dt_LocationInfo locationInfos, int TaskNum)
         {
             int LocationStatus = locationInfo.LocationStatus;
             int LocationStatuss = locationInfos.LocationStatus;
-            locationInfo.LocationStatus = ((int)LocationStatusEnum.Locked).ObjToInt();
-            if (locationInfos.LocationStatus == ((int)LocationStatusEnum.ToFreeze).ObjToInt())
+            locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
+            if (locationInfos.LocationStatus == LocationStatusEnum.ToFreeze.ObjToInt())
             {
-                locationInfos.LocationStatus = ((int)LocationStatusEnum.Freeze).ObjToInt();
+                locationInfos.LocationStatus = LocationStatusEnum.Freeze.ObjToInt();
             }
             else
             {
-                locationInfos.LocationStatus = ((int)LocationStatusEnum.Locked).ObjToInt();
+                locationInfos.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
             }
 
             Repository.UpdateData(locationInfo);
             Repository.UpdateData(locationInfos);
             //添加货位状态修改记录
-            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locationInfo, LocationStatus, ((int)StockChangeType.EmptyPallet).ObjToInt(), "", TaskNum);
-            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locationInfos, LocationStatuss, ((int)StockChangeType.EmptyPallet).ObjToInt(), "", TaskNum);
+            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locationInfo, LocationStatus, StockChangeType.EmptyPallet.ObjToInt(), "", TaskNum);
+            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locationInfos, LocationStatuss, StockChangeType.EmptyPallet.ObjToInt(), "", TaskNum);
         }
         public void RelocationFree(Dt_LocationInfo locations, int TaskNum)
         {
             int LocationStatus = locations.LocationStatus;
-            locations.LocationStatus = ((int)LocationStatusEnum.AssignLocationIn).ObjToInt();
+            locations.LocationStatus = LocationStatusEnum.AssignLocationIn.ObjToInt();
             Repository.UpdateData(locations);
             //添加货位状态修改记录
-            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locations, LocationStatus, ((int)StockChangeType.EmptyPallet).ObjToInt(), "", TaskNum);
+            _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(locations, LocationStatus, StockChangeType.EmptyPallet.ObjToInt(), "", TaskNum);
         }
         #endregion
         #region 内部类/对象

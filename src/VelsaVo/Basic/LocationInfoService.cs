@@ -367,16 +367,16 @@ namespace VelsaVo
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusA == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusA == EnableStatusEnum.Enable.ObjToInt());
-                var loactionId = locationGroup?.IdA ?? 0;
-                return Repository.QueryFirst(x => x.Id == loactionId);
+                var locationId = locationGroup?.IdA ?? 0;
+                return Repository.QueryFirst(x => x.Id == locationId);
             }
 
             locationGroups = BaseDal.GetLocationGroups(roadway, LocationStatusEnum.Free, LocationStatusEnum.Free);
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusB == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusB == EnableStatusEnum.Enable.ObjToInt());
-                var loactionId = locationGroup?.IdB ?? 0;
-                return Repository.QueryFirst(x => x.Id == loactionId);
+                var locationId = locationGroup?.IdB ?? 0;
+                return Repository.QueryFirst(x => x.Id == locationId);
             }
 
             return Repository.QueryFirst(x => x.LocationStatus == LocationStatusEnum.Free.ObjToInt() &&
@@ -395,16 +395,16 @@ namespace VelsaVo
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusA == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusA == EnableStatusEnum.Enable.ObjToInt());
-                var loactionId = locationGroup?.IdA ?? 0;
-                return Repository.QueryFirst(x => x.Id == loactionId);
+                var locationId = locationGroup?.IdA ?? 0;
+                return Repository.QueryFirst(x => x.Id == locationId);
             }
 
             locationGroups = BaseDal.GetLocationGroups(roadway, LocationStatusEnum.Free, LocationStatusEnum.Free);
             if (locationGroups != null && locationGroups.Count > 0)
             {
                 var locationGroup = locationGroups.FirstOrDefault(x => x.EnableStatusB == EnableStatusEnum.EnableB.ObjToInt() || x.EnableStatusB == EnableStatusEnum.Enable.ObjToInt());
-                var loactionId = locationGroup?.IdB ?? 0;
-                return Repository.QueryFirst(x => x.Id == loactionId);
+                var locationId = locationGroup?.IdB ?? 0;
+                return Repository.QueryFirst(x => x.Id == locationId);
             }
 
             return Repository.QueryFirst(x => x.LocationStatus == LocationStatusEnum.Free.ObjToInt() &&

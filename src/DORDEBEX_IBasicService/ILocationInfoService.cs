@@ -37,9 +37,9 @@ namespace DORDEBEX_IBasicService
 
         Dt_LocationInfo AdjacentDepthLocation(Dt_LocationInfo locationInfo);
 
-        void UpdateLocationLock(Dt_LocationInfo locations, int TaskNum, int changType, bool black);
+        void UpdateLocationLock(Dt_LocationInfo locationInfo, int TaskNum, int changType, bool black);
 
-        void UpdateLocationFree(Dt_LocationInfo locations, int TaskNum, int changType, bool black);
+        void UpdateLocationFree(Dt_LocationInfo locationInfo, int TaskNum, int changType, bool black);
 
         (Dt_LocationInfo locationInfo, int? lock1) isDepth(Dt_LocationInfo locationInfo);
 

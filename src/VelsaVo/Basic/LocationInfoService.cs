@@ -433,31 +433,31 @@ namespace VelsaVo
             return Repository.QueryFirst(x => x.RoadwayNo == locationInfo.RoadwayNo && x.Column == locationInfo.Column && x.Layer == locationInfo.Layer && x.Depth != locationInfo.Depth && (x.Row == locationInfo.Row + 1 || x.Row == locationInfo.Row - 1));
         }
 
-        public void UpdateLocationLock(Dt_LocationInfo locations, int TaskNum,int changType,bool black)
+        public void UpdateLocationLock(Dt_LocationInfo locationInfo, int TaskNum,int changType,bool black)
         {
             try
             {
                 if (black == true)
                 {
-                    var isrow = isDepth(locations);
-                    if (isrow.locationInfo != null && (isrow.lock1 == LocationStatusEnum.Free.ObjToInt() || isrow.lock1 == LocationStatusEnum.Locked.ObjToInt()))
+                    var adjacent = isDepth(locationInfo);
+                    if (adjacent.locationInfo != null && (adjacent.lock1 == LocationStatusEnum.Free.ObjToInt() || adjacent.lock1 == LocationStatusEnum.Locked.ObjToInt()))
                     {
-                        int LocationStatus = isrow.locationInfo.LocationStatus;
-                        isrow.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
-                        Repository.UpdateData(isrow.locationInfo);
-                        _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
+                        int LocationStatus = adjacent.locationInfo.LocationStatus;
+                        adjacent.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
+                        Repository.UpdateData(adjacent.locationInfo);
+                        _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(adjacent.locationInfo, LocationStatus, changType, "", TaskNum);
                        
                     }
                 }
                 else
                 {
-                    var isrow = isDepth(locations);
-                    if (isrow.locationInfo != null && isrow.lock1 == LocationStatusEnum.Free.ObjToInt())
+                    var adjacent = isDepth(locationInfo);
+                    if (adjacent.locationInfo != null && adjacent.lock1 == LocationStatusEnum.Free.ObjToInt())
                     {
-                        int LocationStatus = isrow.locationInfo.LocationStatus;
-                        isrow.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
-                        Repository.UpdateData(isrow.locationInfo);
-                        _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
+                        int LocationStatus = adjacent.locationInfo.LocationStatus;
+                        adjacent.locationInfo.LocationStatus = LocationStatusEnum.Locked.ObjToInt();
+                        Repository.UpdateData(adjacent.locationInfo);
+                        _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(adjacent.locationInfo, LocationStatus, changType, "", TaskNum);
                         
                     }
                 }
@@ -472,17 +472,17 @@ namespace VelsaVo
 
         }
 
-        public void UpdateLocationFree(Dt_LocationInfo locations, int TaskNum, int changType, bool black)
+        public void UpdateLocationFree(Dt_LocationInfo locationInfo, int TaskNum, int changType, bool black)
         {
             try
             {
-                var isrow = isDepth(locations);
-                if (isrow.locationInfo != null)
+                var adjacent = isDepth(locationInfo);
+                if (adjacent.locationInfo != null)
                 {
-                    int LocationStatus = isrow.locationInfo.LocationStatus;
-                    isrow.locationInfo.LocationStatus = LocationStatusEnum.Free.ObjToInt();
-                    Repository.UpdateData(isrow.locationInfo);
-                    _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(isrow.locationInfo, LocationStatus, changType, "", TaskNum);
+                    int LocationStatus = adjacent.locationInfo.LocationStatus;
+                    adjacent.locationInfo.LocationStatus = LocationStatusEnum.Free.ObjToInt();
+                    Repository.UpdateData(adjacent.locationInfo);
+                    _recordService.LocationStatusChangeRecordSetvice.AddLocationStatusChangeRecord(adjacent.locationInfo, LocationStatus, changType, "", TaskNum);
                  
                 }
 

@@ -206,12 +206,7 @@ namespace VelsaVo
 
         public Dt_LocationInfo GetLocationplatform( string LocationCode)
         {
-             var location=Repository.QueryFirst(x=>x.LocationCode==LocationCode);
-            if (location!=null)
-            {  
-            return location;
-            }
-            return null;
+            return Repository.QueryFirst(x=>x.LocationCode==LocationCode);
         }
         public WebResponseContent InitializationLocation(InitializationLocationDTO initializationLocationDTO)
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace JalnoLin_WCS.Tests
 {
-    public class LocationJobTests : ServiceTestBase
+    public class LocationInfoServiceTests : ServiceTestBase
     {
         private int Storage => LocationTypeEnum.Storage.ObjToInt();
 
